@@ -4,7 +4,8 @@ EXE = src/bin/Debug/net48/SmartERPDesktop.exe
 build:
 	dotnet build tests/SmartERPDesktop.Tests.csproj
 	for dir in $(OUT); do \
-	    gcc -shared -fPIC -o $$dir/user32.dll stubs/user32.c -lX11 || exit 1; \
+	    gcc -shared -fPIC -o $$dir/user32.dll stubs/user32.c -lX11 && \
+	    gcc -shared -fPIC -o $$dir/SnMakeCard.dll stubs/SnMakeCard.c || exit 1; \
 	done
 
 test: build
