@@ -47,6 +47,19 @@ static int write_card(const card *c)
     return fclose(file) == 0 && written > 0 ? 1 : -5;
 }
 
+/* Writes the card back and hands its room and serial to the caller. */
+static int write_back(const card *c, char *id, int *no)
+{
+    int result = write_card(c);
+
+    if (result == 1)
+    {
+        *no = c->room;
+        strcpy(id, c->serial);
+    }
+    return result;
+}
+
 int TP_Configration(void)
 {
     return getenv("SNMAKECARD_CARD") != NULL ? 1 : -2;
@@ -115,12 +128,7 @@ int TP_MakeGuestCard_Ex(int allowHours, char *id, int *no)
         end_tm.tm_min = 59;
     }
     strftime(c.end, sizeof c.end, "%Y%m%d%H%M", &end_tm);
-    if ((result = write_card(&c)) != 1)
-        return result;
-
-    *no = c.room;
-    strcpy(id, c.serial);
-    return 1;
+    return write_back(&c, id, no);
 }
 
 int TP_CancelGuestCard(char *id, int *no)
@@ -132,10 +140,5 @@ int TP_CancelGuestCard(char *id, int *no)
         return result;
     strcpy(c.start, "-");
     strcpy(c.end, "-");
-    if ((result = write_card(&c)) != 1)
-        return result;
-
-    *no = c.room;
-    strcpy(id, c.serial);
-    return 1;
+    return write_back(&c, id, no);
 }

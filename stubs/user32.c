@@ -59,6 +59,12 @@ int UnregisterHotKey(void *hWnd, uint32_t id)
     return 0;
 }
 
+/* Letter and digit keys: their virtual key is their character. */
+static int is_char_key(uint32_t vk)
+{
+    return (vk >= '0' && vk <= '9') || (vk >= 'A' && vk <= 'Z');
+}
+
 /* The X keysyms of a virtual key, 0 where it has none. */
 static void vk_keysyms(int vk, KeySym *first, KeySym *second)
 {
@@ -71,7 +77,7 @@ static void vk_keysyms(int vk, KeySym *first, KeySym *second)
     case 0x14: *first = XK_Caps_Lock; break;
     case 0x90: *first = XK_Num_Lock; break;
     default:
-        if ((vk >= '0' && vk <= '9') || (vk >= 'A' && vk <= 'Z'))
+        if (is_char_key((uint32_t)vk))
             *first = vk >= 'A' ? (KeySym)(vk - 'A' + XK_a) : (KeySym)vk; /* XK_0..XK_9 are the digits */
         break;
     }
@@ -112,7 +118,7 @@ int16_t GetKeyState(int nVirtKey)
 
 int MapVirtualKey(uint32_t uCode, uint32_t uMapType)
 {
-    if (uMapType == 2 && ((uCode >= '0' && uCode <= '9') || (uCode >= 'A' && uCode <= 'Z')))
+    if (uMapType == 2 && is_char_key(uCode))
         return (int)uCode;
     return 0;
 }
