@@ -3,9 +3,9 @@
  * imports, for running the program under Mono on Linux without the device. Built as a shared
  * library named SnMakeCard.dll and laid beside the exe. It simulates the encoder on a card file:
  * $SNMAKECARD_CARD names a text file that holds the card lying on the encoder, one line
- * "<serial> <room> <start> <end>", start and end as yyyyMMddHHmm, or "-" while the card holds no
- * guest data. Return codes: 1 done, -1 no card, -2 no encoder, -3 invalid card, -4 wrong card type,
- * -5 read/write error, -8 bad input.
+ * "<serial> <room> <start> <end>", start and end as yyyyMMddHHmm (any date text of up to 31
+ * characters is read as it is), or "-" while the card holds no guest data. Return codes: 1 done,
+ * -1 no card, -2 no encoder, -3 invalid card, -4 wrong card type, -5 read/write error, -8 bad input.
  */
 #include <stdio.h>
 #include <stdlib.h>
@@ -16,8 +16,8 @@ typedef struct
 {
     char serial[16];
     int room;
-    char start[16];
-    char end[16];
+    char start[32];
+    char end[32];
 } card;
 
 /* Reads the card on the encoder into *c; 1 when read, else the error code. */
@@ -31,7 +31,7 @@ static int read_card(card *c)
         return -2;
     if ((file = fopen(path, "r")) == NULL)
         return -1;
-    fields = fscanf(file, "%15s %d %12s %12s", c->serial, &c->room, c->start, c->end);
+    fields = fscanf(file, "%15s %d %31s %31s", c->serial, &c->room, c->start, c->end);
     fclose(file);
     return fields == 4 ? 1 : -5;
 }

@@ -92,6 +92,9 @@ namespace SmartERPDesktop.Tests
             var start = DateTime.ParseExact((string)data["start_date"], "yyyyMMddHHmm", CultureInfo.InvariantCulture);
             var end = DateTime.ParseExact((string)data["end_date"], "yyyyMMddHHmm", CultureInfo.InvariantCulture);
             Assert.Equal(TimeSpan.FromHours(2), end - start);
+
+            File.WriteAllText(cardFile, "A1B2C3D4 305 2026-12-14T12:00:00 2026-12-14T14:00:00\n");
+            Assert.Contains("\"start_date\":\"2026-12-14T12:00:00\",\"end_date\":\"2026-12-14T14:00:00\"", rfid.ReadData());
         }
     }
 }

@@ -159,8 +159,8 @@ namespace com.cyrito.SmartERPDesktop.Tools.RFID
         {
             StringBuilder sb = new StringBuilder();
             int no = 0;
-            StringBuilder sbStartDate = new StringBuilder();
-            StringBuilder sbEndDate = new StringBuilder();
+            StringBuilder sbStartDate = new StringBuilder(64);
+            StringBuilder sbEndDate = new StringBuilder(64);
 
             // A card is reported only when the call returns 1; on any failure no partial data is
             // returned, only null.
