@@ -128,12 +128,12 @@ namespace com.cyrito.SmartERPDesktop
 
                 try
                 {
-                    var key1 = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Internet Explorer\Main\FeatureControl\FEATURE_BROWSER_EMULATION", true);
+                    var key1 = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Microsoft\Internet Explorer\Main\FeatureControl\FEATURE_BROWSER_EMULATION");
                     key1.SetValue(Process.GetCurrentProcess().ProcessName + ".exe", RegVal, RegistryValueKind.DWord);
                     key1.Close();
 
                     // 页面设置，恢复空白
-                    using (var key2 = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Internet Explorer\PageSetup", true))
+                    using (var key2 = Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Internet Explorer\PageSetup"))
                     {
                         key2.SetValue("footer", string.Empty);
                         key2.SetValue("header", string.Empty);
@@ -170,6 +170,7 @@ namespace com.cyrito.SmartERPDesktop
             }
 
             var result = form.ShowDialog(this);
+            form.Dispose();
             if (result == DialogResult.OK)
             {
                 LoadSmartERP();
