@@ -51,9 +51,8 @@ namespace com.cyrito.SmartERPDesktop.Tools
         /// <returns></returns>
         public static bool TestKeyPressed(int key)
         {
-            short num = GetKeyState(key);
-            byte[] NUM = BitConverter.GetBytes(num);
-            return NUM[1] > 0;
+            byte[] state = BitConverter.GetBytes(GetKeyState(key));
+            return state[1] > 0;
         }
 
         /// <summary>
@@ -63,10 +62,9 @@ namespace com.cyrito.SmartERPDesktop.Tools
         /// <returns></returns>
         public static bool TestKeyToggled(Keys key)
         {
-            short num = GetKeyState((int)key);
-            byte[] NUM = BitConverter.GetBytes(num);
+            byte[] state = BitConverter.GetBytes(GetKeyState((int)key));
 
-            return NUM[0] > 0;
+            return state[0] > 0;
         }
 
         /// <summary>
@@ -185,12 +183,12 @@ namespace com.cyrito.SmartERPDesktop.Tools
             // 检测到WM_HotKey消息
             if (m.Msg == 0x0312 && OnHotkey != null)
             {
-                foreach (var key in keys)
+                foreach (var entry in keys)
                 {
                     // 判断是否是已识别的快捷键
-                    if ((int)m.WParam == (int)key.Key)
+                    if ((int)m.WParam == (int)entry.Key)
                     {
-                        OnHotkey(key.Value);
+                        OnHotkey(entry.Value);
                         return true;
                     }
                 }
