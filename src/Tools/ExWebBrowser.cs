@@ -57,11 +57,11 @@ namespace com.cyrito.SmartERPDesktop.Tools
             int key = e.KeyValue;
 
             // 忽略功能键
-            switch (key)
+            switch (e.KeyCode)
             {
-                case 0x10: // Shift
-                case 0x11: // Control
-                case 0x12: // Alt
+                case Keys.ShiftKey:
+                case Keys.ControlKey:
+                case Keys.Menu: // Alt
 
                     return;
             }
